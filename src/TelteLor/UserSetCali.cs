@@ -90,6 +90,25 @@ namespace TelteLor
 
         private void button10_Click(object sender, EventArgs e)
         {
+            List<double[]> Datas = Special.ReadCaliFile(this.CameraIndex, out int nRow, out int nCol);
+            if (Datas == null)
+            {
+                MessageBox.Show("相机" + this.CameraIndex.ToString() + "没有校正文件");
+                return;
+            }
+            m_nRow = nRow;
+            m_nCol = nCol;
+            QilDll.QIL_RECTF rect;
+            rect.w = DrawLength;
+            rect.h = DrawLength;
+            qilDisplay1.InteractiveGraphicsClear();
+            for (int k = 0; k < Datas.Count; k++)
+            {
+                rect.x = Datas[k][0] - DrawLength / 2;
+                rect.y = Datas[k][1] - DrawLength / 2;
+                qilDisplay1.InteractiveGraphicsAddRect(rect, Color.Green, "Pos" + k.ToString());
+            }
+            qilDisplay1.Invalidate();
         }
 
 
@@ -556,14 +575,10 @@ namespace TelteLor
                     cenPt.y = rect.y + rect.h / 2;
                     if (dCount > 0)
                     {
-                        for (int m = 0; m < dCount; m++)
+                        if (CaliList.All(c => Special.IsPointInRect(c.SearchRect, cenPt) == false))
                         {
-                            if (Special.IsPointInRect(CaliList[m].SearchRect, cenPt) == false)
-                            {
-                                CaliData.SearchResultRect.Add(rect);
-                                CaliData.SearchResultCen.Add(cenPt);
-                            }
-
+                            CaliData.SearchResultRect.Add(rect);
+                            CaliData.SearchResultCen.Add(cenPt);
                         }
                     }
                     else
