@@ -332,12 +332,7 @@ namespace JczImageLib.Extend_Wlf
             }
 
             foreach (Tuple<double, int, int> hit in KeepBest(fine))
-            {
-                QilDll.CQilSearchResult result = new QilDll.CQilSearchResult { fOriginX = hit.Item2 + m_dOriginX, fOriginY = hit.Item3 + m_dOriginY };
-                SearchResultList.Add(result);
-                if (bShowResult)
-                    display.StaticGraphicsAddCrossLine(new QilDll.QIL_POINTF { x = result.fOriginX, y = result.fOriginY }, m_nPatternW, Color.Blue);
-            }
+                SearchResultList.Add(new QilDll.CQilSearchResult { fOriginX = hit.Item2 + m_dOriginX, fOriginY = hit.Item3 + m_dOriginY });
             SearchResultCount = SearchResultList.Count;
             return SearchResultCount > 0;
         }
