@@ -387,7 +387,7 @@ namespace TelteLor
                     }
                     //正式训练模板
                     //此模板的精度一定要设置最高，0，否则会有重复匹配的结果，后续也会出现问题
-                    pQilSearchPatternTool.SearchAcuracy = (int)0;
+                    pQilSearchPatternTool.SearchAcuracy = 0;
                     pQilSearchPatternTool.Train();
 
  
