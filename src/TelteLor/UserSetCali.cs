@@ -264,9 +264,9 @@ namespace TelteLor
                 pF.Image = ImageCopy;
                 if (pF.ShowDialog() == DialogResult.OK)
                 {
-                    string ModelPatternFile = Application.StartupPath + "\\ModelPattern";
-                    JczTool.JFileTool.IsFolderExistOrCreate(ModelPatternFile);//检查文件夹是否存在，不存在则创建此文件夹
-                    string[] FileList = JczTool.JFileTool.GetAllFileInFolder(ModelPatternFile, "*.img");
+                    string ModelPatternFolder = Application.StartupPath + "\\ModelPattern";
+                    JczTool.JFileTool.IsFolderExistOrCreate(ModelPatternFolder);//检查文件夹是否存在，不存在则创建此文件夹
+                    string[] FileList = JczTool.JFileTool.GetAllFileInFolder(ModelPatternFolder, "*.img");
                     string[] FileNameList = null;
                     if (FileList != null)
                     {
@@ -391,11 +391,11 @@ namespace TelteLor
                     pQilSearchPatternTool.Train();
 
  
-                    bool isSave = pQilSearchPatternTool.SaveParamToFile(ModelPatternFile + "\\" +NewName+".img");
+                    bool isSave = pQilSearchPatternTool.SaveParamToFile(ModelPatternFolder + "\\" +NewName+".img");
    
 
                     JczImageLib.FormSelectSearchPattern pSelForm = new JczImageLib.FormSelectSearchPattern();
-                    pSelForm.StrLibFolder = (ModelPatternFile);
+                    pSelForm.StrLibFolder = (ModelPatternFolder);
                     pSelForm.StrCurModelName = NewName;
                     pSelForm.StartPosition = FormStartPosition.CenterScreen;
                     if (pSelForm.ShowDialog() == System.Windows.Forms.DialogResult.OK)
