@@ -391,7 +391,7 @@ namespace TelteLor
                     pQilSearchPatternTool.Train();
 
  
-                    bool isSave = pQilSearchPatternTool.SaveParamToFile(ModelPatternFolder + "\\" +NewName+".img");
+                    pQilSearchPatternTool.SaveParamToFile(ModelPatternFolder + "\\" +NewName+".img");
    
 
                     JczImageLib.FormSelectSearchPattern pSelForm = new JczImageLib.FormSelectSearchPattern();
@@ -487,7 +487,7 @@ namespace TelteLor
                     QilDll.QIL_GetImageCopy(qilDisplay1.Image, ref _src_img);
 
                     MyPattern.SetInputImage(_src_img);
-                    bool ret = MyPattern.Run_Extend(false, qilDisplay1);
+                    MyPattern.Run_Extend(false, qilDisplay1);
 
                     if (MyPattern.SearchResultCount > 0)
                     {
