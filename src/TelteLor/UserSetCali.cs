@@ -298,21 +298,21 @@ namespace TelteLor
                     while (true)
                     {
 
-                        JczImageLib.FormInputOne m_F = new JczImageLib.FormInputOne();
-                        m_F.m_strTitle = JczTool.JLangFile.Str("INPUTNEWSERACHPATTERNNAME", "Input the new search pattern name");
-                        m_F.m_strPrompt = JczTool.JLangFile.Str("NAME", "Name");
-                        m_F.m_strUnit = "";
-                        m_F.StartPosition = FormStartPosition.CenterScreen;
-                        m_F.m_strText = NewName;
-                        m_F.StartPosition = FormStartPosition.CenterScreen;
-                        if (m_F.ShowDialog() == DialogResult.OK)
+                        JczImageLib.FormInputOne pInputForm = new JczImageLib.FormInputOne();
+                        pInputForm.m_strTitle = JczTool.JLangFile.Str("INPUTNEWSERACHPATTERNNAME", "Input the new search pattern name");
+                        pInputForm.m_strPrompt = JczTool.JLangFile.Str("NAME", "Name");
+                        pInputForm.m_strUnit = "";
+                        pInputForm.StartPosition = FormStartPosition.CenterScreen;
+                        pInputForm.m_strText = NewName;
+                        pInputForm.StartPosition = FormStartPosition.CenterScreen;
+                        if (pInputForm.ShowDialog() == DialogResult.OK)
                         {
                             bool bHas = false;
                             if (FileList != null)
                             {
                                 for (int n = 0; n < FileList.Length; n++)
                                 {
-                                    if (FileNameList[n] == m_F.m_strText)
+                                    if (FileNameList[n] == pInputForm.m_strText)
                                     {
                                         bHas = true;
                                         break;
@@ -321,7 +321,7 @@ namespace TelteLor
                             }
                             if (bHas && MessageBox.Show(JczTool.JLangFile.Str("PATTERNALREADYEXIST", "The pattern already is exist,overwrite it?"), JczTool.JLangFile.Str("WARNING", "Warning"), MessageBoxButtons.YesNo, MessageBoxIcon.Warning) != DialogResult.Yes)
                                 continue;
-                            NewName = m_F.m_strText;
+                            NewName = pInputForm.m_strText;
                             break;
 
                         }
