@@ -193,9 +193,9 @@ namespace TelteLor
             m_dSpacingY = (double)nudSdistY.Value;
 
             QilDll.QIL_RECTF rect;
-            int dCount = m_nRow * m_nCol;
+            int nCount = m_nRow * m_nCol;
             List<double[]> Datas = new List<double[]>();
-            for (int n = 0; n < dCount; n++)
+            for (int n = 0; n < nCount; n++)
             {
                 double[] data = new double[2];
                 if (qilDisplay1.GetInteractiveGraphicsRectByName("Pos" + n.ToString(), out rect))
@@ -562,7 +562,7 @@ namespace TelteLor
         List<CaliDataMes> CaliList = new List<CaliDataMes>();
         private void button6_Click(object sender, EventArgs e)
         {
-            int dCount = CaliList.Count;
+            int nCount = CaliList.Count;
             CaliDataMes CaliData = new CaliDataMes();
             CaliData.SearchRect = SearchRect;
             for (int n = 0; n < m_nCurrentAreaIndex; n++)
@@ -573,7 +573,7 @@ namespace TelteLor
                 {
                     cenPt.x = rect.x + rect.w / 2;
                     cenPt.y = rect.y + rect.h / 2;
-                    if (dCount > 0)
+                    if (nCount > 0)
                     {
                         if (CaliList.All(c => Special.IsPointInRect(c.SearchRect, cenPt) == false))
                         {
@@ -594,24 +594,24 @@ namespace TelteLor
             }
 
             CaliList.Add(CaliData);
-            this.comboBox1.Items.Add((dCount + 1).ToString() + "号搜索区域");
+            this.comboBox1.Items.Add((nCount + 1).ToString() + "号搜索区域");
             this.comboBox1.SelectedIndex = comboBox1.Items.Count - 1;
 
-            int dCount1 = CaliList.Count;
-            listBox1.Items.Add("区域" + dCount1.ToString() + "有效校正点数：" + CaliList[dCount1 - 1].SearchResultCen.Count);
+            int nNewCount = CaliList.Count;
+            listBox1.Items.Add("区域" + nNewCount.ToString() + "有效校正点数：" + CaliList[nNewCount - 1].SearchResultCen.Count);
 
-            DrawStaticCurveByCaliData(dCount1-1);
+            DrawStaticCurveByCaliData(nNewCount-1);
         }
 
         void DrawStaticCurveByCaliData(int nIndex)
         {
-            int dCount = CaliList.Count;
-            if (nIndex < dCount)
+            int nCount = CaliList.Count;
+            if (nIndex < nCount)
             {
                 qilDisplay1.InteractiveGraphicsClear();
                 qilDisplay1.StaticGraphicsAddRect(CaliList[nIndex].SearchRect, Color.Green);
-                int dSCount = CaliList[nIndex].SearchResultCen.Count;
-                for (int m = 0; m < dSCount; m++)
+                int nSearchCount = CaliList[nIndex].SearchResultCen.Count;
+                for (int m = 0; m < nSearchCount; m++)
                 {
                     qilDisplay1.StaticGraphicsAddCrossLine(CaliList[nIndex].SearchResultCen[m], this.DrawLength, Color.Green);
                 }
@@ -621,13 +621,13 @@ namespace TelteLor
 
         void DrawInterCurveByCaliData(int nIndex)
         {
-            int dCount = CaliList.Count;
-            if (nIndex >= 0 && nIndex < dCount)
+            int nCount = CaliList.Count;
+            if (nIndex >= 0 && nIndex < nCount)
             {
                 qilDisplay1.StaticGraphicsClear();
                 qilDisplay1.StaticGraphicsAddRect(CaliList[nIndex].SearchRect, Color.Red);
-                int dSCount = CaliList[nIndex].SearchResultCen.Count;
-                for (int m = 0; m < dSCount; m++)
+                int nSearchCount = CaliList[nIndex].SearchResultCen.Count;
+                for (int m = 0; m < nSearchCount; m++)
                 {
                     qilDisplay1.InteractiveGraphicsAddRect(CaliList[nIndex].SearchResultRect[m], Color.Red, "ResultRect" + m.ToString());
                 }
@@ -638,12 +638,12 @@ namespace TelteLor
         List<double[]> GetCaliData()
         {
             List<double[]> CaliDatas = new List<double[]>();
-            int dCount = CaliList.Count;
-            for (int n = 0; n < dCount; n++)
+            int nCount = CaliList.Count;
+            for (int n = 0; n < nCount; n++)
             {
-                int dDSCount = CaliList[n].SearchResultCen.Count;
+                int nSearchCount = CaliList[n].SearchResultCen.Count;
                 double[] Data = new double[2];
-                for (int m = 0; m < dDSCount; m++)
+                for (int m = 0; m < nSearchCount; m++)
                 {
                     Data = new double[2];
                     Data[0] = CaliList[n].SearchResultCen[m].x;
@@ -661,18 +661,18 @@ namespace TelteLor
             m_nCol = nCol;
             m_dSpacingX = (double)nudSdistX.Value;
             m_dSpacingY = (double)nudSdistY.Value;
-            int dCount = m_nRow * m_nCol;
+            int nCount = m_nRow * m_nCol;
 
 
             List<double[]> CaliDatas = GetCaliData();
-            if (CaliDatas.Count == dCount)
+            if (CaliDatas.Count == nCount)
             {
                 bool ret = Special.CreatCaliFileByBlobResult(CaliDatas, m_nImageWidth, m_nImageHeight, m_nRow, m_nCol, m_dSpacingX, m_dSpacingY, this.CameraIndex);
                 MessageBox.Show("生成校正文件-->" + ret.ToString());
             }
             else
             {
-                listBox1.Items.Add("全部有效校正点数：" + CaliDatas.Count + " 需要校正点数：" + dCount);
+                listBox1.Items.Add("全部有效校正点数：" + CaliDatas.Count + " 需要校正点数：" + nCount);
             }
 
         }
@@ -680,17 +680,17 @@ namespace TelteLor
         private void button8_Click(object sender, EventArgs e)
         {
             //显示区域标记
-            int dIndex = comboBox1.SelectedIndex;
-            DrawInterCurveByCaliData(dIndex);
+            int nIndex = comboBox1.SelectedIndex;
+            DrawInterCurveByCaliData(nIndex);
         }
 
         private void button9_Click(object sender, EventArgs e)
         {
 
-            int dCount = CaliList.Count;
-            int dIndex = comboBox1.SelectedIndex;
-            int dSearchCount = CaliList[dIndex].SearchResultRect.Count;
-            for (int n = 0; n < dSearchCount; n++)
+            int nCount = CaliList.Count;
+            int nIndex = comboBox1.SelectedIndex;
+            int nSearchCount = CaliList[nIndex].SearchResultRect.Count;
+            for (int n = 0; n < nSearchCount; n++)
             {
                 QilDll.QIL_RECTF rect;
                 QilDll.QIL_POINTF cenPt;
@@ -698,16 +698,16 @@ namespace TelteLor
                 {
                     cenPt.x = rect.x + rect.w / 2;
                     cenPt.y = rect.y + rect.h / 2;
-                    if (dCount > 0)
+                    if (nCount > 0)
                     {
-                        for (int m = 0; m < dCount; m++)
+                        for (int m = 0; m < nCount; m++)
                         {
                             if (Special.IsPointInRect(CaliList[m].SearchRect, cenPt))
                             {
-                                if (dIndex == m)
+                                if (nIndex == m)
                                 {
-                                    CaliList[dIndex].SearchResultRect[n] = rect;
-                                    CaliList[dIndex].SearchResultCen[n] = cenPt;
+                                    CaliList[nIndex].SearchResultRect[n] = rect;
+                                    CaliList[nIndex].SearchResultCen[n] = cenPt;
                                 }
                             }
                         }
@@ -715,14 +715,14 @@ namespace TelteLor
                     }
                 }
             }
-            DrawStaticCurveByCaliData(dIndex);
+            DrawStaticCurveByCaliData(nIndex);
 
         }
 
         private void button11_Click(object sender, EventArgs e)
         {
-            int dCount = CaliList.Count;
-            for (int n = 0; n < dCount; n++)
+            int nCount = CaliList.Count;
+            for (int n = 0; n < nCount; n++)
                  DrawStaticCurveByCaliData(n);
         }
     }
